@@ -1,0 +1,69 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using DG.Tweening;
+using UnityEngine.UI;
+
+/// <summary>
+/// Loops a pulse-and-wobble tween on the button while it is enabled.
+/// </summary>
+public class VedioButtonAnimation : MonoBehaviour {
+    private bool isStartTween = false;
+    private RectTransform rect;
+    private Coroutine _corotine;
+
+    private void OnEnable(){
+        rect = transform.GetComponent<RectTransform>();
+        isStartTween = true;
+        // Each enable starts a fresh loop and OnDisable stops it, so only one loop runs at a time.
+        _corotine = StartCoroutine(VedioTweenConutine());
+    }
+
+    private void OnDisable(){
+        if(_corotine != null){
+            StopCoroutine(_corotine);
+        }
+    }
+
+    IEnumerator VedioTweenConutine(){
+        while(isStartTween){
+            float intervalTime = VedioButtonDoTween();
+            // Waits the full sequence length before building the next one, so sequences never
+            // overlap.
+            yield return new WaitForSeconds(intervalTime);
+        }
+    }
+
+    /// <summary>
+    /// Timeline: hold at scale 1 for 0.5s, grow to 1.3 over 0.2s, shake ±5 degrees for 0.6s, return
+    /// to 1 over 0.2s, then a 1.5s pause. That returns 3.0s to the loop.
+    /// </summary>
+    private float VedioButtonDoTween(){
+        Sequence sequence = DOTween.Sequence();
+        Tweener tweenPause = rect.DOScale(1f,0.5f);
+        sequence.Append(tweenPause);
+        Tweener tween1 = rect.DOScale(1.3f, 0.2f);
+        sequence.Append(tween1);
+        float rotatePower = 5f;
+        Tweener tweenRotate1 = rect.DORotate(Vector3.forward * rotatePower,0.05f,RotateMode.Fast);
+        sequence.Append(tweenRotate1);
+        Tweener tweenRotate2 = rect.DORotate(Vector3.back * rotatePower,0.1f,RotateMode.Fast);
+        sequence.Append(tweenRotate2);
+        Tweener tweenRotate3 = rect.DORotate(Vector3.forward * rotatePower,0.1f,RotateMode.Fast);
+        sequence.Append(tweenRotate3);
+        Tweener tweenRotate4 = rect.DORotate(Vector3.back * rotatePower,0.1f,RotateMode.Fast);
+        sequence.Append(tweenRotate4);
+        Tweener tweenRotate5 = rect.DORotate(Vector3.forward * rotatePower,0.1f,RotateMode.Fast);
+        sequence.Append(tweenRotate5);
+        Tweener tweenRotate6 = rect.DORotate(Vector3.back * rotatePower,0.1f,RotateMode.Fast);
+        sequence.Append(tweenRotate6);
+        // Vector3.zero times any power is still zero, so this step returns the button to upright.
+        Tweener tweenRotate7 = rect.DORotate(Vector3.zero * rotatePower,0.05f,RotateMode.Fast);
+        sequence.Append(tweenRotate7);
+        Tweener tween2 = rect.DOScale(1f, 0.2f);
+        sequence.Append(tween2);
+        Tweener tween3 = transform.DOScale(1f, 1.5f);
+        sequence.Append(tween3);
+        return sequence.Duration(true);
+    }
+}
