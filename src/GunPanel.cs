@@ -67,22 +67,11 @@ public class GunPanel : MonoBehaviour
     /// </summary>
     public void Btn_OnLevelUpClick()
     {
-        // Guards against upgrading past max level; costs are not checked here, only the
-        // isFullLevel flag.
+        // Guards against upgrading past max level; the level price is paid through
+        // OnLevelUpPayResult.
         if (gunStruct.isFullLevel) return;
         SoundSys.Instance.PlaySoundByType(SoundType.Button);
-        SkinMgr.Instance.GunLevelUp(curGunId, 1);
-        OnLevelUpClick();
-        // Buying and upgrading both report task 5 by one.
-        TaskMgr.Instance.UpdateTask(5, 1);
-        TaskMgr.Instance.AddLevelHintTimes(1);
-
-        // The forced guide tip appears only when a stage is complete and the highest level is
-        // still 1.
-        if (SceneControl.Instance.IsCompleteStage && GameMgr.Instance.HeightestLevel == 1)
-        {
-            UIMgr.Instance.ShowTip(UITipId.ForceGuideTip, Params.Factory.Create((int)ForceGuideTipType.FocusLevelUpBtn));
-        }
+        CurrencyMgr.Instance.PayCurrency(CurrencyType.Gold, coin, OnLevelUpPayResult);
     }
     /// <summary>
     /// 购买枪
@@ -93,13 +82,7 @@ public class GunPanel : MonoBehaviour
         // owned guns from being bought.
         if (gunStruct.isFullLevel) return;
         SoundSys.Instance.PlaySoundByType(SoundType.Button);
-        SkinMgr.Instance.AddSkin(curGunId, SkinBaseItem.SkinType.Gun);
-        SkinSys.Instance.SetSinComponent(SkinBaseItem.SkinType.Gun);
-        OnRefreshBuyClick();
-        // Refreshes from the equipped index, not curGunId, so the panel shows the equipped gun
-        // after buying.
-        OnRefreshClick(SkinMgr.Instance.GetGunModeIndex);
-        TaskMgr.Instance.UpdateTask(5, 1);
+        CurrencyMgr.Instance.PayCurrency(CurrencyType.Gold, payNumber, OnBuyPayResult);
     }
 
     /// <summary>
@@ -182,9 +165,12 @@ public class GunPanel : MonoBehaviour
         {
             SkinMgr.Instance.GunLevelUp(curGunId, 1);
             OnLevelUpClick();
+            // Buying and upgrading both report task 5 by one.
             TaskMgr.Instance.UpdateTask(5, 1);
             TaskMgr.Instance.AddLevelHintTimes(1);
 
+            // The forced guide tip appears only when a stage is complete and the highest level is
+            // still 1.
             if (SceneControl.Instance.IsCompleteStage && GameMgr.Instance.HeightestLevel == 1)
             {
                 UIMgr.Instance.ShowTip(UITipId.ForceGuideTip, Params.Factory.Create((int)ForceGuideTipType.FocusLevelUpBtn));
@@ -204,6 +190,8 @@ public class GunPanel : MonoBehaviour
             SkinMgr.Instance.AddSkin(curGunId, SkinBaseItem.SkinType.Gun);
             SkinSys.Instance.SetSinComponent(SkinBaseItem.SkinType.Gun);
             OnRefreshBuyClick();
+            // Refreshes from the equipped index, not curGunId, so the panel shows the equipped gun
+            // after buying.
             OnRefreshClick(SkinMgr.Instance.GetGunModeIndex);
             TaskMgr.Instance.UpdateTask(5, 1);
         }

@@ -81,30 +81,10 @@ public class PropertiesItem : MonoBehaviour {
     }
 
     /// <summary>
-    /// Nothing here checks coins; the row relies on the coin mask blocking the click when gold is
-    /// short.
+    /// Pays the price in gold; po levels up on success or shows the not-enough-coins hint.
     /// </summary>
     public void LevelUpClick() {
-        SoundSys.Instance.PlaySoundByType(SoundType.Button);
-        switch (this.type)
-        {
-            case PropertiesType.Damage:
-                PlayerDataMgr.Instance.LevelUpDamageLevel();
-                break;
-            case PropertiesType.ShootSpeed:
-                PlayerDataMgr.Instance.LevelUpHealthLevel();
-                break;
-            case PropertiesType.CoinMultiplier:
-                PlayerDataMgr.Instance.LevelUpCoinMultiplier();
-                break;
-            default:
-                break;
-        }
-        upGradeAni.CrossFade("up_grade_icon_ani", 0.1f);
-        // Refresh runs after the level-up so the new price and mask reflect the coins just spent.
-        this.Refresh();
-        //播放升级特效
-        PlayerController.Instance.CreateUpGradeEffect();
+        CurrencyMgr.Instance.PayCurrency(CurrencyType.Gold, price, po);
     }
 
     // Update is called once per frame

@@ -38,8 +38,6 @@ public class PropsSpawner : MonoBehaviour
         GameObject obj = Instantiate(prefabs) as GameObject;
         obj.transform.position = obj.transform.position;
         obj.transform.SetParent(transform);
-        // World position is zeroed after parenting, so the prop sits at the world origin rather
-        // than on this spawner.
-        obj.transform.position = Vector3.zero;
+        obj.transform.localPosition = Vector3.zero;
     }
 }

@@ -70,6 +70,7 @@ public class RoadClip : MonoBehaviour
             node.transform.SetParent(roadNodeRoot);
             float z = node.GetComponent<RoadClipNode>().nodeLength;
             node.transform.localPosition = pos;
+            node.GetComponent<RoadClipNode>().GenerateObstaclePrefab();
             pos.z += z;
         }
     }

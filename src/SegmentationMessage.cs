@@ -21,6 +21,18 @@ public class SegmentationMessage : MonoBehaviour {
     public Sprite[] title_2_sprites;
 
     private SkinItemGroup itemGroup;
+
+    // Made inactive, the header is enabled only after SetSegmentionMessage; while shown, its count
+    // follows every skin change.
+    void OnEnable() {
+        ActionMgr.Instance.OnChangeSkinRefreshAction += Refresh;
+        Refresh();
+    }
+
+    void OnDisable() {
+        ActionMgr.Instance.OnChangeSkinRefreshAction -= Refresh;
+    }
+
     public void SetSegmentionMessage(SkinBaseItem.SkinType  st,  SkinBaseItem.GetSkinType gt, SkinItemGroup group) {
         this.itemGroup = group;
         // colorArray needs at least 3 entries and title_1_sprites at least 2; the index follows

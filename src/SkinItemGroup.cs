@@ -117,8 +117,7 @@ public class SkinItemGroup : MonoBehaviour
         {
             return;
         }
-        // goldNumber is not used here. No gold is taken anywhere in this path.
-        StartCoroutine(RandomSkinCorotinue());
+        CurrencyMgr.Instance.PayCurrency(CurrencyType.Gold, goldNumber, PayCallBack);
     }
 
     IEnumerator RandomSkinCorotinue()

@@ -142,6 +142,10 @@ public class SkinTotalGroup : MonoBehaviour
             // Each group is parented under this transform in dictionary enumeration order.
             GameObject tempGM = InstantiateItemGo(itemGroupGo);
             tempGM.GetComponent<SkinItemGroup>().CreateItem(pair.Key, _skinType, pair.Value);
+            // The group's header sits inside it, so it shows and hides with its page.
+            GameObject header = Instantiate<GameObject>(segmentationGo, tempGM.transform);
+            header.GetComponent<SegmentationMessage>().SetSegmentionMessage(_skinType, pair.Key, tempGM.GetComponent<SkinItemGroup>());
+            header.SetActive(true);
             gameObjectList.Add(tempGM);
         }
         //保存

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Builds the skin preview: a row of characters and guns plus the equipped character with guns and
 /// trails in its hands.
 /// </summary>
-public class ShowModeSys : MonoBehaviour
+public class UIShowModeSys : MonoBehaviour
 {
     public Transform parentTrans;
     public Transform[] transformArray;
@@ -27,7 +27,7 @@ public class ShowModeSys : MonoBehaviour
     public GameObject trail_L;
     [Header("Trail_R")]
     public GameObject trail_R;
-    public static ShowModeSys Instance;
+    public static UIShowModeSys Instance;
     AvatarControl avatarContor;
     public Transform lootParentTrans;
     public GameObject lootPlayerMode;
@@ -135,7 +135,7 @@ public class ShowModeSys : MonoBehaviour
         {
             Destroy(playerMode);
         }
-        int modeIndex = SkinMgr.Instance.GetGunModeIndex;
+        int modeIndex = SkinMgr.Instance.GetPlayerModeIndex;
         string modeName = SkinMgr.Instance.GetPlayModeInfo(modeIndex).modeName;
         playerMode = _playerModeListConfig.GetMode(modeName);
         playerMode.transform.SetParent(mainModeTras);
@@ -227,6 +227,46 @@ public class ShowModeSys : MonoBehaviour
             lootPlayerMode.transform.localScale = Vector3.one * 3;
             lootPlayerMode.transform.localEulerAngles = new Vector3(-90, 180, 0);
         }
+    }
+
+    public void SetSkinMode()
+    {
+        ShowStandControl(SkinBaseItem.SkinType.PlayBody);
+    }
+
+    public void SetGunPanelMode(int gunId)
+    {
+        ShowStandControl(SkinBaseItem.SkinType.Gun);
+        ControlGunRotate(gunId - 1);
+    }
+
+    public void SetSinComponent(SkinBaseItem.SkinType _skinType)
+    {
+        SkinDataId skinId = SkinMgr.Instance.GetCurSkinDataID;
+        int[] ids = { 0, skinId.playBodyID, skinId.gunID, skinId.trailingID };
+        SetSinComponent(_skinType, ids[(int)_skinType]);
+    }
+
+    /// <summary>
+    /// Builds a body wearing the suit's guns and trails in both palms, for the trial preview.
+    /// </summary>
+    public GameObject CreateBossSuitTrail(SkinDataId dataId, ref AvatarControl avatar)
+    {
+        GameObject mode = _playerModeListConfig.GetMode(SkinMgr.Instance.GetPlayModeInfo(dataId.playBodyID).modeName);
+        avatar = mode.GetComponent<AvatarControl>();
+        string gunName = SkinMgr.Instance.GetGunInfo(dataId.gunID).gunName;
+        string trailName = SkinMgr.Instance.GetTrailingInfo(dataId.trailingID).trailName;
+        foreach (Transform palm in new Transform[] { avatar.palmLNode, avatar.palmRNode })
+        {
+            _gunListConfig.GetGunMode(gunName).transform.SetParent(palm, false);
+            _trailList.GetMode(trailName).transform.SetParent(palm, false);
+        }
+        return mode;
+    }
+
+    public void PlayResultModeAnimation(bool isComplete)
+    {
+        avatarContor.anim.CrossFade(isComplete ? "Win" : "Lose");
     }
 
     public void ControlGunRotate(int indexId)

@@ -1,0 +1,9 @@
+/// <summary>
+/// 广告类型
+/// </summary>
+public enum AdType
+{
+    BANNER,
+    VIDEO,
+    INTERSTITIAL
+}

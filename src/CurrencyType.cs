@@ -1,0 +1,8 @@
+/// <summary>
+/// 货币类型
+/// </summary>
+public enum CurrencyType
+{
+    Gold,
+    Key
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The dialog that holds the key panel (SecendPanel).
+/// </summary>
+public class NewUIDlg : AbstractUIWindow
+{
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 赛道类型
+/// </summary>
+public enum RoadType
+{
+    normal,
+    Boss,
+    Bonus,
+    Guide
+}
