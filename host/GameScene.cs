@@ -365,6 +365,7 @@ public static class GameScene
         }
         dlg.normalGo = Go("GetBtn", panel);
         dlg.doubleGo = Go("DoubleBtn", panel);
+        dlg.doubleGo.AddComponent<VedioButtonAnimation>();
         dlg.exitGo = Go("ExitBtn", panel);
         dlg.overGo = Go("Over", panel);
     }
@@ -390,6 +391,7 @@ public static class GameScene
         dlg.goldTween = dlg.awardGoldText.gameObject.AddComponent<TweenScale>();
         dlg.enemyGoldText = Txt("Text", Go("EnemyGold", panel).transform);
         dlg.doubleRewardBtn = Go("DoubleBtn", panel);
+        dlg.doubleRewardBtn.AddComponent<VedioButtonAnimation>();
         dlg.openBoxBtn = Go("OpenBoxBtn", panel);
         Go("ContinueBtn", panel);
         dlg.passEffect = Go("PassEffect", dlg.transform);

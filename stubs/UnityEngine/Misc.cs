@@ -1,0 +1,311 @@
+// Stand-in for the Unity engine (UnityEngine): attributes, assets, Renderer, Camera, colliders, AudioSource, blank PNG output.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public class HeaderAttribute : Attribute
+    {
+        public readonly string header;
+
+        public HeaderAttribute(string header)
+        {
+            this.header = header;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class RangeAttribute : Attribute
+    {
+        public readonly float min;
+        public readonly float max;
+
+        public RangeAttribute(float min, float max)
+        {
+            this.min = min;
+            this.max = max;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public class TooltipAttribute : Attribute
+    {
+        public readonly string tooltip;
+
+        public TooltipAttribute(string tooltip)
+        {
+            this.tooltip = tooltip;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public class SpaceAttribute : Attribute
+    {
+        public readonly float height;
+
+        public SpaceAttribute() : this(8f)
+        {
+        }
+
+        public SpaceAttribute(float height)
+        {
+            this.height = height;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+        public Type m_Type1;
+
+        public RequireComponent(Type requiredComponent)
+        {
+            m_Type0 = requiredComponent;
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2)
+        {
+            m_Type0 = requiredComponent;
+            m_Type1 = requiredComponent2;
+        }
+    }
+
+    public sealed class Sprite : Object
+    {
+    }
+
+    public sealed class AudioClip : Object
+    {
+        public float length { get; set; }
+    }
+
+    public sealed class Material : Object
+    {
+        public Color color { get; set; } = Color.white;
+    }
+
+    public enum TextureFormat
+    {
+        ARGB32 = 5,
+        RGB24 = 3,
+        RGBA32 = 4
+    }
+
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+    }
+
+    public sealed class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height)
+        {
+        }
+
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+        }
+
+        public void Apply()
+        {
+        }
+
+        public byte[] EncodeToPNG()
+        {
+            return Png.Blank(width, height);
+        }
+    }
+
+    public sealed class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth)
+        {
+            this.width = width;
+            this.height = height;
+        }
+
+        public static RenderTexture active { get; set; }
+    }
+
+    public class Renderer : Component
+    {
+        [SerializeField] Material m_Material;
+        bool ownMaterial;
+
+        // As in Unity, the first use gives this renderer its own copy of the material.
+        public Material material
+        {
+            get
+            {
+                if (m_Material != null && !ownMaterial)
+                {
+                    m_Material = Instantiate(m_Material);
+                    ownMaterial = true;
+                }
+                return m_Material;
+            }
+            set
+            {
+                m_Material = value;
+                ownMaterial = false;
+            }
+        }
+    }
+
+    public sealed class Camera : Behaviour
+    {
+        [field: SerializeField] public RenderTexture targetTexture { get; set; }
+
+        public void Render()
+        {
+        }
+    }
+
+    public static class ScreenCapture
+    {
+        public static void CaptureScreenshot(string filename, int superSize = 1)
+        {
+            string folder = Path.GetDirectoryName(Path.GetFullPath(filename));
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(filename, Png.Blank(Screen.width * superSize, Screen.height * superSize));
+        }
+    }
+
+    public class Collider : Component
+    {
+        [field: SerializeField] public bool isTrigger { get; set; }
+    }
+
+    public class BoxCollider : Collider
+    {
+    }
+
+    public class Collision
+    {
+        public Collider collider { get; set; }
+        public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        public readonly List<AudioClip> played = new List<AudioClip>();
+
+        [field: SerializeField] public AudioClip clip { get; set; }
+        [field: SerializeField] public float volume { get; set; } = 1f;
+        [field: SerializeField] public bool mute { get; set; }
+        [field: SerializeField] public bool loop { get; set; }
+        [field: SerializeField] public float pitch { get; set; } = 1f;
+        [field: SerializeField] public bool playOnAwake { get; set; } = true;
+        public bool isPlaying { get; private set; }
+
+        void OnEnable()
+        {
+            if (playOnAwake && clip != null) Play();
+        }
+
+        public void Play()
+        {
+            if (clip == null) return;
+            isPlaying = true;
+            if (!mute) played.Add(clip);
+        }
+
+        public void PlayDelayed(float delay)
+        {
+            Play();
+        }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        {
+            if (clip != null && !mute) played.Add(clip);
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+    }
+
+    // A valid all-black 8-bit RGB PNG.
+    internal static class Png
+    {
+        static uint[] crcTable;
+
+        internal static byte[] Blank(int width, int height)
+        {
+            var output = new MemoryStream();
+            output.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A });
+            var header = new byte[13];
+            WriteInt(header, 0, width);
+            WriteInt(header, 4, height);
+            header[8] = 8;
+            header[9] = 2;
+            Chunk(output, "IHDR", header);
+            var pixels = new MemoryStream();
+            using (var zlib = new ZLibStream(pixels, CompressionLevel.Optimal, true))
+            {
+                var row = new byte[1 + width * 3];
+                for (int y = 0; y < height; y++) zlib.Write(row, 0, row.Length);
+            }
+            Chunk(output, "IDAT", pixels.ToArray());
+            Chunk(output, "IEND", new byte[0]);
+            return output.ToArray();
+        }
+
+        static void Chunk(Stream s, string type, byte[] data)
+        {
+            var buffer = new byte[12 + data.Length];
+            WriteInt(buffer, 0, data.Length);
+            for (int i = 0; i < 4; i++) buffer[4 + i] = (byte)type[i];
+            Array.Copy(data, 0, buffer, 8, data.Length);
+            WriteInt(buffer, 8 + data.Length, (int)Crc(buffer, 4, 4 + data.Length));
+            s.Write(buffer, 0, buffer.Length);
+        }
+
+        static void WriteInt(byte[] b, int at, int v)
+        {
+            b[at] = (byte)(v >> 24);
+            b[at + 1] = (byte)(v >> 16);
+            b[at + 2] = (byte)(v >> 8);
+            b[at + 3] = (byte)v;
+        }
+
+        static uint Crc(byte[] b, int start, int count)
+        {
+            if (crcTable == null)
+            {
+                crcTable = new uint[256];
+                for (uint n = 0; n < 256; n++)
+                {
+                    uint c = n;
+                    for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
+                    crcTable[n] = c;
+                }
+            }
+            uint crc = 0xFFFFFFFFu;
+            for (int i = start; i < start + count; i++) crc = crcTable[(crc ^ b[i]) & 0xFF] ^ (crc >> 8);
+            return crc ^ 0xFFFFFFFFu;
+        }
+    }
+}
