@@ -9,22 +9,22 @@ public static class Program
     public static int Main(string[] args)
     {
         GameScene.Start();
+        UnityEngine.UI.Text text = Engine.Find("Canvas/Loading/Text").GetComponent<UnityEngine.UI.Text>();
         int second = 0;
         string shown = null;
-        string text = null;
         while (Engine.Find("Launch") == null)
         {
-            GameObject loading = Engine.Find("Canvas/Loading/Text");
-            text = loading != null ? loading.GetComponent<UnityEngine.UI.Text>().text : text;
-            if ((int)Time.time >= second)
+            if (Time.time >= second)
             {
-                second = (int)Time.time + 1;
-                Console.WriteLine("Loading " + (shown = text));
+                second++;
+                Console.WriteLine("Loading " + (shown = text.text));
             }
             Engine.Frame(Commands.FrameTime);
         }
-        if (shown != text)
-            Console.WriteLine("Loading " + text);
+        if (shown != text.text)
+            Console.WriteLine("Loading " + text.text);
+        // The Game scene's first frame: its objects start.
+        Engine.Frame(Commands.FrameTime);
         Console.Write(Commands.Print(Engine.Find("Canvas")));
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
         string line;
