@@ -112,7 +112,6 @@ public static class GameScene
         show.parentTrans = Go("Stand", show.transform).transform;
         show.transformArray = Enumerable.Range(0, 3).Select(i => At(Go("Slot" + i, show.transform), new Vector3(i * 2, 0, 0)).transform).ToArray();
         show.mainModeTras = Go("Main", show.transform).transform;
-        show.lootParentTrans = Go("Loot", show.transform).transform;
 
         Add<Screenshot>("Screenshot", systems);
         Add<Camera>("UICamera", systems);
@@ -123,8 +122,6 @@ public static class GameScene
         gen.roadClip = road;
         road.num = 3;
         road.roadNodeRoot = Go("RoadNodes", road.transform).transform;
-        road.endPosTf = Go("End", road.transform).transform;
-        road.revivePos = new[] { Go("Revive", road.transform).transform };
         road.environmentPrefab = Go("Scenery", prefabs);
         road.roadNodes = new List<GameObject> { RoadNode("RoadNode_01", 30), RoadNode("RoadNode_02", 40) };
     }
@@ -249,7 +246,6 @@ public static class GameScene
 
         UnlockBtn unlock = Add<UnlockBtn>("UnlockBtn", dlg.transform);
         total.unLockBtn = unlock;
-        total.unlockGo = unlock.gameObject;
         unlock._skinDlg = dlg;
         unlock.randomBtn = Img("RandomBtn", unlock.transform).gameObject;
         unlock.payText = Txt("Price", unlock.randomBtn.transform);
@@ -302,7 +298,6 @@ public static class GameScene
         item.conditionsGo = Go("Conditions", item.transform);
         item.maskGo = Go("Mask", item.transform);
         item.unLockGo = Go("Lock", item.transform);
-        item.modeParent = Go("ModeParent", item.transform).transform;
         item.newImage = Go("New", item.transform);
         GunGroup group = Add<GunGroup>("GunGroup", prefabs, false);
         group.itemGo = item.gameObject;
@@ -393,7 +388,6 @@ public static class GameScene
         dlg.doubleRewardBtn = Go("DoubleBtn", panel);
         dlg.doubleRewardBtn.AddComponent<VedioButtonAnimation>();
         dlg.openBoxBtn = Go("OpenBoxBtn", panel);
-        Go("ContinueBtn", panel);
         dlg.passEffect = Go("PassEffect", dlg.transform);
         return dlg.gameObject;
     }

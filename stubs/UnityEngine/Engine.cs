@@ -144,7 +144,6 @@ namespace UnityEngine
                 if (go.dying) return;
                 go.dying = true;
                 Refresh(go);
-                CallOnDestroy(go);
                 Transform t = go.transform;
                 if (t.parentTransform != null) t.parentTransform.children.Remove(t);
                 else current.roots.Remove(go);
@@ -158,7 +157,6 @@ namespace UnityEngine
                     b.dying = true;
                     b.UpdateState();
                     if (b is MonoBehaviour mb) mb.StopAllCoroutines();
-                    if (b.awakened) Messages.Call(b, "OnDestroy");
                 }
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
@@ -167,15 +165,6 @@ namespace UnityEngine
             {
                 obj.destroyed = true;
             }
-        }
-
-        static void CallOnDestroy(GameObject go)
-        {
-            foreach (Component c in go.components.ToArray())
-            {
-                if (c is Behaviour b && b.awakened) Messages.Call(b, "OnDestroy");
-            }
-            foreach (Transform child in go.transform.children.ToArray()) CallOnDestroy(child.gameObject);
         }
 
         static void MarkDestroyed(GameObject go)

@@ -60,13 +60,6 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (typeof(Transform).IsAssignableFrom(componentType)) return rectTransform;
-            foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1 })
-                {
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
-                }
-            }
             Component c = CreateComponent(componentType);
             Serialization.ApplyDefaults(c);
             if (c is Behaviour b) b.UpdateState();

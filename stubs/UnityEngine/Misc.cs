@@ -66,24 +66,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public Type m_Type0;
-        public Type m_Type1;
-
-        public RequireComponent(Type requiredComponent)
-        {
-            m_Type0 = requiredComponent;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
-    }
-
     public sealed class Sprite : Object
     {
     }
@@ -216,13 +198,7 @@ namespace UnityEngine
         [field: SerializeField] public bool mute { get; set; }
         [field: SerializeField] public bool loop { get; set; }
         [field: SerializeField] public float pitch { get; set; } = 1f;
-        [field: SerializeField] public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
-
-        void OnEnable()
-        {
-            if (playOnAwake && clip != null) Play();
-        }
 
         public void Play()
         {
