@@ -9,15 +9,12 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
-        InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo,
-        InCirc, OutCirc, InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack,
-        InBounce, OutBounce, InOutBounce, Flash, InFlash, OutFlash, InOutFlash
+        Unset, Linear
     }
 
     public enum RotateMode
     {
-        Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd
+        Fast
     }
 
     public abstract class Tween
@@ -25,14 +22,12 @@ namespace DG.Tweening
         internal bool killed;
         internal bool completed;
         internal Ease ease = Ease.Unset;
-        internal TweenCallback onComplete;
 
         public abstract float Duration(bool includeLoops = true);
 
-        public void Kill(bool complete = false)
+        internal void Kill()
         {
             if (killed) return;
-            if (complete && !completed) Advance(float.PositiveInfinity);
             killed = true;
             DOTween.running.Remove(this);
         }
@@ -45,7 +40,6 @@ namespace DG.Tweening
         protected float Complete(float leftover)
         {
             completed = true;
-            onComplete?.Invoke();
             return leftover;
         }
     }
@@ -187,12 +181,6 @@ namespace DG.Tweening
             t.ease = ease;
             return t;
         }
-
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
-        {
-            t.onComplete = action;
-            return t;
-        }
     }
 
     public static class ShortcutExtensions
@@ -215,16 +203,9 @@ namespace DG.Tweening
         {
             return new Tweener(target, duration, () =>
             {
+                // Fast: each angle takes the shortest way round.
                 Vector3 start = target.eulerAngles;
-                Vector3 change = endValue;
-                if (mode == RotateMode.Fast)
-                {
-                    change = new Vector3(Mathf.DeltaAngle(start.x, endValue.x), Mathf.DeltaAngle(start.y, endValue.y), Mathf.DeltaAngle(start.z, endValue.z));
-                }
-                else if (mode == RotateMode.FastBeyond360)
-                {
-                    change = endValue - start;
-                }
+                Vector3 change = new Vector3(Mathf.DeltaAngle(start.x, endValue.x), Mathf.DeltaAngle(start.y, endValue.y), Mathf.DeltaAngle(start.z, endValue.z));
                 return t => target.eulerAngles = start + change * t;
             });
         }
