@@ -40,32 +40,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute
-    {
-        public readonly string tooltip;
-
-        public TooltipAttribute(string tooltip)
-        {
-            this.tooltip = tooltip;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class SpaceAttribute : Attribute
-    {
-        public readonly float height;
-
-        public SpaceAttribute() : this(8f)
-        {
-        }
-
-        public SpaceAttribute(float height)
-        {
-            this.height = height;
-        }
-    }
-
     public sealed class Sprite : Object
     {
     }
@@ -198,28 +172,14 @@ namespace UnityEngine
         [field: SerializeField] public bool mute { get; set; }
         [field: SerializeField] public bool loop { get; set; }
         [field: SerializeField] public float pitch { get; set; } = 1f;
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            if (clip == null) return;
-            isPlaying = true;
-            if (!mute) played.Add(clip);
+            if (clip != null && !mute) played.Add(clip);
         }
 
         public void PlayDelayed(float delay)
         {
             Play();
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-        {
-            if (clip != null && !mute) played.Add(clip);
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
     }
 
