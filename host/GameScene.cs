@@ -397,6 +397,7 @@ public static class GameScene
         NewUIDlg dlg = Add<NewUIDlg>("NewUIDlg", canvas, false);
         SecendPanel panel = Add<SecendPanel>("SecendPanel", dlg.transform);
         panel._dlg = dlg;
+        dlg.secendPanel = panel;
         panel.keySprite = Sprites("Key_On", "Key_Off");
         panel.keyGoArray = new Image[3];
         panel.pointGoArray = new GameObject[3];

@@ -96,10 +96,13 @@ public class SceneControl
     }
 
     /// <summary>
-    /// Back to the main window; after a won stage the next level is played.
+    /// Back to the main window, with the music and the loop scenery the result screen turned off;
+    /// after a won stage the next level is played.
     /// </summary>
     public void GoBackHomeWindow(RoadType roadType)
     {
+        SoundSys.Instance.BGMusicVolumeControl(SoundSys.Instance.bgMusic.volume);
+        TestEnvironment.Instance.loopEnvironment.SetActive(true);
         if (isCompleteStage)
         {
             GameMgr.Instance.CurLevel += 1;

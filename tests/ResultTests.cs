@@ -35,6 +35,8 @@ public class ResultTests : GameTest
         Assert.True(Find("Canvas/MainWindow").activeSelf);
         Assert.Equal(2, GameMgr.Instance.CurLevel);
         Assert.Equal(150, CurrencyMgr.Instance.GetGold);
+        Assert.Equal(Get<SoundSys>("Systems/SoundSys").bgMusic.volume, Get<AudioSource>("Systems/SoundSys/BgMusic").volume);
+        Assert.True(Find("Environment/Loop").activeSelf);
     }
 
     [Fact]
@@ -108,5 +110,9 @@ public class ResultTests : GameTest
         Run("click Canvas/NewUIDlg/SecendPanel Btn_OnOpenBoxDlgClick");
         Assert.True(Find("Canvas/BoxDlg").activeSelf);
         Assert.False(Find("Canvas/NewUIDlg").activeSelf);
+
+        Run("show Canvas/NewUIDlg");
+        Assert.Equal(4, CurrencyMgr.Instance.GetKey);
+        Assert.True(Find("Canvas/NewUIDlg/SecendPanel").activeSelf);
     }
 }
