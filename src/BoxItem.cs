@@ -73,7 +73,7 @@ public class BoxItem : MonoBehaviour {
     /// 钥匙开宝箱
     /// </summary>
     public void Btn_OnOpenBoxClick () {
-        // isEnter latches on the first click so each box opens only once. It is never reset here,
+        // isEnter latches on the first paid click so each box opens only once. It is never reset here,
         // because BoxGroup rebuilds the boxes instead.
         if (isEnter) return;
         CurrencyMgr.Instance.PayCurrency (CurrencyType.Key, 1, mv);

@@ -7,13 +7,9 @@ using UnityEngine;
 public class GunGroup : MonoBehaviour
 {
     public GameObject itemGo;
-    public SkinBaseItem.GetSkinType getSkinType;
-    public int pageId;
 
     public void CreateGunItem(SkinBaseItem.GetSkinType getType, List<int> ids, int page)
     {
-        getSkinType = getType;
-        pageId = page;
         for (int i = 0; i < ids.Count; i++)
         {
             GameObject go = Instantiate(itemGo, transform);

@@ -67,8 +67,8 @@ public class GunPanel : MonoBehaviour
     /// </summary>
     public void Btn_OnLevelUpClick()
     {
-        // Guards against upgrading past max level; the level price is paid through
-        // OnLevelUpPayResult.
+        // Guards against upgrading past max level; CurrencyMgr.PayCurrency takes the level price and
+        // OnLevelUpPayResult handles its answer.
         if (gunStruct.isFullLevel) return;
         SoundSys.Instance.PlaySoundByType(SoundType.Button);
         CurrencyMgr.Instance.PayCurrency(CurrencyType.Gold, coin, OnLevelUpPayResult);

@@ -26,6 +26,7 @@ public class RoadTests : GameTest
 
         Run("finish lose 0");
         Assert.Equal(1, SkinMgr.Instance.GetPlayerModeIndex);
+        Assert.Equal(1, SkinMgr.Instance.GetGunModeIndex);
         Run("wait 0.1");
         Assert.NotNull(Engine.Find("Systems/Player/Body_01(Clone)"));
     }

@@ -71,6 +71,7 @@ public class SignInTests : GameTest
         PlayerPrefs.SetString("Key_SignInDate", DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
         Run("wait 0.3", "show Canvas/SignInDlg");
         Assert.Equal(8, Get<SignInItem>(Panel + "Day1").info.index);
+        Assert.Equal("金币+100", Text(Panel + "Day1/Message"));
         Assert.True(Find(Panel + "Day1/Select").activeSelf);
         Assert.False(Find(Panel + "Day1/Tick").activeSelf);
     }

@@ -67,6 +67,9 @@ public class SkinShopTests : GameTest
         Assert.Equal(500, CurrencyMgr.Instance.GetGold);
         Assert.Equal("金币不足", Text("Canvas/HintText"));
         Assert.Equal("2/3", Group(0).Find("Segmentation(Clone)/Count").GetComponent<Text>().text);
+
+        Restart();
+        Assert.True(SkinMgr.Instance.JudgeSkinSwitch(worn, SkinBaseItem.SkinType.PlayBody));
     }
 
     [Fact]

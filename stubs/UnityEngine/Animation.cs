@@ -8,9 +8,6 @@ namespace UnityEngine
     {
         public float time;
         public string functionName;
-        public string stringParameter;
-        public int intParameter;
-        public float floatParameter;
     }
 
     public sealed class AnimationClip : Object
@@ -64,8 +61,6 @@ namespace UnityEngine
             get { return m_Clip; }
             set { m_Clip = value; }
         }
-
-        public bool isPlaying { get { return current != null; } }
 
         public string PlayingClip { get { return current?.name; } }
 
@@ -141,11 +136,6 @@ namespace UnityEngine
             current = null;
         }
 
-        public bool IsPlaying(string name)
-        {
-            return current != null && current.name == name;
-        }
-
         void Start(AnimationState s)
         {
             if (current == s) return;
@@ -173,7 +163,7 @@ namespace UnityEngine
             {
                 bool reached = e.time <= to && (e.time > from || (from == 0f && e.time == 0f));
                 if (!reached) continue;
-                Messages.Send(gameObject, e.functionName, type => EventArgument(e, type),
+                Messages.Send(gameObject, e.functionName, type => null,
                     "AnimationEvent '" + e.functionName + "' on animation '" + s.name + "' has no receiver!");
                 if (current != s || destroyed) return;
             }
@@ -185,16 +175,6 @@ namespace UnityEngine
                 current = queued.Dequeue();
                 Advance(to - s.length);
             }
-        }
-
-        static object EventArgument(AnimationEvent e, Type type)
-        {
-            if (type == typeof(string)) return e.stringParameter;
-            if (type == typeof(int)) return e.intParameter;
-            if (type == typeof(float)) return e.floatParameter;
-            if (type.IsEnum) return Enum.ToObject(type, e.intParameter);
-            if (type == typeof(AnimationEvent)) return e;
-            return null;
         }
     }
 }

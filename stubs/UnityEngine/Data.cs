@@ -13,7 +13,6 @@ namespace UnityEngine
         sealed class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -47,11 +46,6 @@ namespace UnityEngine
             return Data.ints.TryGetValue(key, out int v) ? v : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Data.floats.TryGetValue(key, out float v) ? v : defaultValue;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Data.strings.TryGetValue(key, out string v) ? v : defaultValue;
@@ -64,13 +58,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Remove(key);
-            Data.floats[key] = value;
-            Save();
-        }
-
         public static void SetString(string key, string value)
         {
             Remove(key);
@@ -78,25 +65,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static bool HasKey(string key)
-        {
-            return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            store = new Store();
-            loadedPath = FilePath;
-            Save();
-        }
-
-        public static void Save()
+        static void Save()
         {
             Store data = Data;
             Directory.CreateDirectory(Application.persistentDataPath);
@@ -106,7 +75,6 @@ namespace UnityEngine
         static void Remove(string key)
         {
             Data.ints.Remove(key);
-            Data.floats.Remove(key);
             Data.strings.Remove(key);
         }
     }
@@ -128,35 +96,12 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        public static T FromJson<T>(string json)
-        {
-            object obj = Serialization.NewPlain(typeof(T));
-            FromJsonOverwrite(json, obj);
-            return (T)obj;
-        }
-
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             using (JsonDocument doc = JsonDocument.Parse(json))
             {
                 Fill(doc.RootElement, objectToOverwrite);
             }
-        }
-
-        public static string ToJson(object obj)
-        {
-            return ToJson(obj, false);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            if (obj == null) return "";
-            var stream = new MemoryStream();
-            using (var writer = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = prettyPrint }))
-            {
-                WriteObject(writer, obj);
-            }
-            return System.Text.Encoding.UTF8.GetString(stream.ToArray());
         }
 
         // Engine object references are not part of the JSON.
@@ -206,39 +151,6 @@ namespace UnityEngine
             object obj = existing ?? Serialization.NewPlain(type);
             Fill(e, obj);
             return obj;
-        }
-
-        static void WriteObject(Utf8JsonWriter w, object obj)
-        {
-            w.WriteStartObject();
-            foreach (FieldInfo f in Serialization.Fields(obj.GetType()))
-            {
-                if (HoldsObjects(f.FieldType)) continue;
-                w.WritePropertyName(f.Name);
-                WriteValue(w, f.GetValue(obj), f.FieldType);
-            }
-            w.WriteEndObject();
-        }
-
-        static void WriteValue(Utf8JsonWriter w, object value, Type type)
-        {
-            if (type == typeof(string)) w.WriteStringValue((string)value ?? "");
-            else if (type == typeof(bool)) w.WriteBooleanValue((bool)value);
-            else if (type.IsEnum) w.WriteNumberValue(Convert.ToInt64(value));
-            else if (type == typeof(float)) w.WriteNumberValue((float)value);
-            else if (type == typeof(double)) w.WriteNumberValue((double)value);
-            else if (type.IsPrimitive) w.WriteNumberValue(Convert.ToInt64(value));
-            else if (type.IsArray || type.IsGenericType)
-            {
-                Type itemType = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
-                w.WriteStartArray();
-                if (value != null)
-                {
-                    foreach (object item in (IEnumerable)value) WriteValue(w, item, itemType);
-                }
-                w.WriteEndArray();
-            }
-            else WriteObject(w, value ?? Serialization.NewPlain(type));
         }
     }
 }

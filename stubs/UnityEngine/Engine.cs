@@ -8,18 +8,12 @@ namespace UnityEngine
 {
     internal sealed class SceneData
     {
-        internal readonly string name;
         internal readonly List<GameObject> roots = new List<GameObject>();
-
-        internal SceneData(string name)
-        {
-            this.name = name;
-        }
     }
 
     public static class Engine
     {
-        internal static SceneData current = new SceneData("");
+        internal static SceneData current = new SceneData();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
@@ -28,8 +22,6 @@ namespace UnityEngine
         internal static double preciseTime;
 
         public static bool QuitRequested { get; set; }
-
-        public static List<GameObject> Roots { get { return current.roots; } }
 
         public static GameObject Find(string path)
         {
@@ -47,7 +39,6 @@ namespace UnityEngine
         public static void Frame(float deltaTime = 1f / 30f, KeyCode key = KeyCode.None)
         {
             frameCount++;
-            Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             preciseTime += Time.deltaTime;
             Time.time = (float)preciseTime;
@@ -91,12 +82,11 @@ namespace UnityEngine
             DG.Tweening.DOTween.Clear();
             Animation.playing.Clear();
             SceneManager.Clear();
-            current = new SceneData("");
+            current = new SceneData();
             frameCount = 0;
             preciseTime = 0;
             Time.time = 0f;
             Time.deltaTime = 0f;
-            Time.unscaledDeltaTime = 0f;
             Time.timeScale = 1f;
             Input.key = KeyCode.None;
             PlayerPrefs.Unload();
@@ -179,7 +169,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
     }
 
@@ -196,7 +185,6 @@ namespace UnityEngine
         internal static KeyCode key;
 
         public static bool GetKeyDown(KeyCode k) { return k != KeyCode.None && k == key; }
-        public static bool GetKey(KeyCode k) { return k != KeyCode.None && k == key; }
     }
 
     public class YieldInstruction
@@ -285,7 +273,6 @@ namespace UnityEngine
         public static void Log(object message) { Console.Error.WriteLine(message); }
         public static void LogWarning(object message) { Console.Error.WriteLine(message); }
         public static void LogError(object message) { Console.Error.WriteLine(message); }
-        public static void LogFormat(string format, params object[] args) { Console.Error.WriteLine(string.Format(format, args)); }
     }
 
     public static class Application
@@ -310,23 +297,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        readonly SceneData data;
-
-        internal Scene(SceneData data)
-        {
-            this.data = data;
-        }
-
-        public string name { get { return data?.name; } }
-
-        public GameObject[] GetRootGameObjects()
-        {
-            return data == null ? new GameObject[0] : data.roots.ToArray();
-        }
-    }
-
     public static class SceneManager
     {
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
@@ -335,11 +305,6 @@ namespace UnityEngine.SceneManagement
         public static void RegisterScene(string name, Action build)
         {
             builders[name] = build;
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene(Engine.current);
         }
 
         public static void LoadScene(string sceneName)
@@ -367,7 +332,7 @@ namespace UnityEngine.SceneManagement
         static void Activate(string sceneName)
         {
             Engine.DestroyScene();
-            Engine.current = new SceneData(sceneName);
+            Engine.current = new SceneData();
             builders[sceneName]();
         }
 

@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
+using StbImageWriteSharp;
 
 namespace UnityEngine
 {
@@ -159,8 +159,6 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collider collider { get; set; }
-        public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
     }
 
     public sealed class AudioSource : Behaviour
@@ -186,62 +184,11 @@ namespace UnityEngine
     // A valid all-black 8-bit RGB PNG.
     internal static class Png
     {
-        static uint[] crcTable;
-
         internal static byte[] Blank(int width, int height)
         {
             var output = new MemoryStream();
-            output.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A });
-            var header = new byte[13];
-            WriteInt(header, 0, width);
-            WriteInt(header, 4, height);
-            header[8] = 8;
-            header[9] = 2;
-            Chunk(output, "IHDR", header);
-            var pixels = new MemoryStream();
-            using (var zlib = new ZLibStream(pixels, CompressionLevel.Optimal, true))
-            {
-                var row = new byte[1 + width * 3];
-                for (int y = 0; y < height; y++) zlib.Write(row, 0, row.Length);
-            }
-            Chunk(output, "IDAT", pixels.ToArray());
-            Chunk(output, "IEND", new byte[0]);
+            new ImageWriter().WritePng(new byte[width * height * 3], width, height, ColorComponents.RedGreenBlue, output);
             return output.ToArray();
-        }
-
-        static void Chunk(Stream s, string type, byte[] data)
-        {
-            var buffer = new byte[12 + data.Length];
-            WriteInt(buffer, 0, data.Length);
-            for (int i = 0; i < 4; i++) buffer[4 + i] = (byte)type[i];
-            Array.Copy(data, 0, buffer, 8, data.Length);
-            WriteInt(buffer, 8 + data.Length, (int)Crc(buffer, 4, 4 + data.Length));
-            s.Write(buffer, 0, buffer.Length);
-        }
-
-        static void WriteInt(byte[] b, int at, int v)
-        {
-            b[at] = (byte)(v >> 24);
-            b[at + 1] = (byte)(v >> 16);
-            b[at + 2] = (byte)(v >> 8);
-            b[at + 3] = (byte)v;
-        }
-
-        static uint Crc(byte[] b, int start, int count)
-        {
-            if (crcTable == null)
-            {
-                crcTable = new uint[256];
-                for (uint n = 0; n < 256; n++)
-                {
-                    uint c = n;
-                    for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
-                    crcTable[n] = c;
-                }
-            }
-            uint crc = 0xFFFFFFFFu;
-            for (int i = start; i < start + count; i++) crc = crcTable[(crc ^ b[i]) & 0xFF] ^ (crc >> 8);
-            return crc ^ 0xFFFFFFFFu;
         }
     }
 }
