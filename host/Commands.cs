@@ -26,52 +26,59 @@ public static class Commands
             output.WriteLine("no object at " + words[1]);
             return true;
         }
-        switch (words[0])
+        try
         {
-            case "wait":
-                Wait(Number(words[1]));
-                break;
-            case "show":
-            case "hide":
-                go.SetActive(words[0] == "show");
-                break;
-            case "click":
-                if (words.Length > 3)
-                    go.SendMessage(words[2], int.TryParse(words[3], out int arg) ? arg : words[3]);
-                else
-                    go.SendMessage(words[2]);
-                Engine.Frame(FrameTime);
-                break;
-            case "key":
-                Engine.Frame(FrameTime, Enum.Parse<KeyCode>(words[1], true));
-                break;
-            case "drag":
-                ScrollGroup group = go.GetComponent<ScrollGroup>();
-                PointerEventData data = new PointerEventData(EventSystem.current);
-                group.OnBeginDrag(data);
-                go.GetComponent<ScrollRect>().horizontalNormalizedPosition = Number(words[2]);
-                group.OnEndDrag(data);
-                break;
-            case "scroll":
-                go.GetComponent<ScrollRect>().verticalNormalizedPosition = Number(words[2]);
-                break;
-            case "enter":
-                GameObject player = new GameObject("Player");
-                player.layer = Layer.Player;
-                go.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
-                UnityEngine.Object.Destroy(player);
-                break;
-            case "finish":
-                SceneControl.Instance.FinishStage(words[1] == "win", int.Parse(words[2]));
-                break;
-            case "print":
-                output.Write(Print(go));
-                break;
-            case "quit":
-                return false;
-            default:
-                output.WriteLine("unknown command: " + words[0]);
-                break;
+            switch (words[0])
+            {
+                case "wait":
+                    Wait(Number(words[1]));
+                    break;
+                case "show":
+                case "hide":
+                    go.SetActive(words[0] == "show");
+                    break;
+                case "click":
+                    if (words.Length > 3)
+                        go.SendMessage(words[2], int.TryParse(words[3], out int arg) ? arg : words[3]);
+                    else
+                        go.SendMessage(words[2]);
+                    Engine.Frame(FrameTime);
+                    break;
+                case "key":
+                    Engine.Frame(FrameTime, Enum.Parse<KeyCode>(words[1], true));
+                    break;
+                case "drag":
+                    ScrollGroup group = go.GetComponent<ScrollGroup>();
+                    PointerEventData data = new PointerEventData(EventSystem.current);
+                    group.OnBeginDrag(data);
+                    go.GetComponent<ScrollRect>().horizontalNormalizedPosition = Number(words[2]);
+                    group.OnEndDrag(data);
+                    break;
+                case "scroll":
+                    go.GetComponent<ScrollRect>().verticalNormalizedPosition = Number(words[2]);
+                    break;
+                case "enter":
+                    GameObject player = new GameObject("Player");
+                    player.layer = Layer.Player;
+                    go.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
+                    UnityEngine.Object.Destroy(player);
+                    break;
+                case "finish":
+                    SceneControl.Instance.FinishStage(words[1] == "win", int.Parse(words[2]));
+                    break;
+                case "print":
+                    output.Write(Print(go));
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    output.WriteLine("unknown command: " + words[0]);
+                    break;
+            }
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is NullReferenceException)
+        {
+            output.WriteLine("cannot read: " + line.Trim() + " (" + e.Message + ")");
         }
         return !Engine.QuitRequested;
     }

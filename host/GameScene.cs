@@ -110,7 +110,7 @@ public static class GameScene
 
         UIShowModeSys show = Add<UIShowModeSys>("ShowMode", systems);
         show.parentTrans = Go("Stand", show.transform).transform;
-        show.transformArray = Enumerable.Range(0, 3).Select(i => At(Go("Slot" + i, show.transform), new Vector3(i * 2, 0, 0)).transform).ToArray();
+        show.transformArray = Enumerable.Range(0, assets.gunConfig.infoList.Count).Select(i => At(Go("Slot" + i, show.transform), new Vector3(i * 2, 0, 0)).transform).ToArray();
         show.mainModeTras = Go("Main", show.transform).transform;
 
         Add<Screenshot>("Screenshot", systems);

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -23,17 +24,25 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; set; }
 
+        // Each step of the path names a child; NAME#N names the N-th child of that name (1-based).
         public static GameObject Find(string path)
         {
-            string[] parts = path.Split('/', 2);
-            foreach (GameObject root in current.roots)
+            Transform found = null;
+            foreach (string step in path.Split('/'))
             {
-                if (root.name != parts[0]) continue;
-                if (parts.Length == 1) return root;
-                Transform t = root.transform.Find(parts[1]);
-                if (t != null) return t.gameObject;
+                string name = step;
+                int n = 1;
+                int hash = step.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(step.Substring(hash + 1), out int number))
+                {
+                    name = step.Substring(0, hash);
+                    n = number;
+                }
+                IEnumerable<Transform> candidates = found == null ? current.roots.Select(r => r.transform) : found.children;
+                found = candidates.Where(t => t.name == name).Skip(n - 1).FirstOrDefault();
+                if (found == null) return null;
             }
-            return null;
+            return found.gameObject;
         }
 
         public static void Frame(float deltaTime = 1f / 30f, KeyCode key = KeyCode.None)
@@ -230,7 +239,18 @@ namespace UnityEngine
             while (!done)
             {
                 IEnumerator top = stack.Peek();
-                bool more = top.MoveNext();
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    // As in Unity, the exception is logged and the coroutine ends.
+                    Debug.LogException(e);
+                    done = true;
+                    return;
+                }
                 if (done) return;
                 if (!more)
                 {
@@ -273,6 +293,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.Error.WriteLine(message); }
         public static void LogWarning(object message) { Console.Error.WriteLine(message); }
         public static void LogError(object message) { Console.Error.WriteLine(message); }
+        internal static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
     }
 
     public static class Application

@@ -225,7 +225,7 @@ namespace UnityEngine
             {
                 if (m.GetParameters().Length == 0)
                 {
-                    m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    Invoke(m, target, null);
                     return;
                 }
             }
@@ -266,10 +266,23 @@ namespace UnityEngine
                         args = new[] { value };
                     }
                     received = true;
-                    chosen.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
+                    Invoke(chosen, c, args);
                 }
             }
             if (!received) Debug.LogError(noReceiver);
+        }
+
+        // As in Unity, an exception in a message is logged and the frame goes on.
+        static void Invoke(MethodInfo method, object target, object[] args)
+        {
+            try
+            {
+                method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
         }
 
         internal static object Convert(object value, Type type)
