@@ -7,14 +7,10 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    internal sealed class SceneData
-    {
-        internal readonly List<GameObject> roots = new List<GameObject>();
-    }
-
     public static class Engine
     {
-        internal static SceneData current = new SceneData();
+        // The root objects of the active scene.
+        internal static List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
@@ -38,7 +34,7 @@ namespace UnityEngine
                     name = step.Substring(0, hash);
                     n = number;
                 }
-                IEnumerable<Transform> candidates = found == null ? current.roots.Select(r => r.transform) : found.children;
+                IEnumerable<Transform> candidates = found == null ? roots.Select(r => r.transform) : found.children;
                 found = candidates.Where(t => t.name == name).Skip(n - 1).FirstOrDefault();
                 if (found == null) return null;
             }
@@ -91,7 +87,7 @@ namespace UnityEngine
             DG.Tweening.DOTween.Clear();
             Animation.playing.Clear();
             SceneManager.Clear();
-            current = new SceneData();
+            roots = new List<GameObject>();
             frameCount = 0;
             preciseTime = 0;
             Time.time = 0f;
@@ -116,7 +112,7 @@ namespace UnityEngine
 
         internal static void DestroyScene()
         {
-            foreach (GameObject root in current.roots.ToArray()) DestroyNow(root);
+            foreach (GameObject root in roots.ToArray()) DestroyNow(root);
         }
 
         static void ProcessDestroys()
@@ -145,7 +141,7 @@ namespace UnityEngine
                 Refresh(go);
                 Transform t = go.transform;
                 if (t.parentTransform != null) t.parentTransform.children.Remove(t);
-                else current.roots.Remove(go);
+                else roots.Remove(go);
                 MarkDestroyed(go);
             }
             else if (obj is Component c)
@@ -353,7 +349,7 @@ namespace UnityEngine.SceneManagement
         static void Activate(string sceneName)
         {
             Engine.DestroyScene();
-            Engine.current = new SceneData();
+            Engine.roots = new List<GameObject>();
             builders[sceneName]();
         }
 

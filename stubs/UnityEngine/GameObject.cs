@@ -22,7 +22,7 @@ namespace UnityEngine
             rectTransform = new RectTransform();
             rectTransform.owner = this;
             components.Add(rectTransform);
-            if (asRoot) Engine.current.roots.Add(this);
+            if (asRoot) Engine.roots.Add(this);
         }
 
         public Transform transform { get { return rectTransform; } }

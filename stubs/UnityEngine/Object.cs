@@ -76,7 +76,7 @@ namespace UnityEngine
             }
             else
             {
-                Engine.current.roots.Add(root);
+                Engine.roots.Add(root);
             }
             Engine.Refresh(root);
             return map[original];

@@ -101,10 +101,10 @@ namespace UnityEngine
         internal void AttachTo(Transform p)
         {
             if (parentTransform != null) parentTransform.children.Remove(this);
-            else Engine.current.roots.Remove(gameObject);
+            else Engine.roots.Remove(gameObject);
             parentTransform = p;
             if (p != null) p.children.Add(this);
-            else Engine.current.roots.Add(gameObject);
+            else Engine.roots.Add(gameObject);
         }
 
         public Transform Find(string n)
