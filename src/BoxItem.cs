@@ -176,6 +176,7 @@ public class BoxItem : MonoBehaviour {
         if (isSuccess) {
             SoundSys.Instance.PlaySoundByType (SoundType.Button, 1);
             isEnter = true;
+            StopAllCoroutines ();
             StartCoroutine (OpenBoxStatueCorotinue ());
         } else {
             ShowDynamicTextMgr.Instance.ShowHintText ("钥匙不足");

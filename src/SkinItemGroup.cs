@@ -150,7 +150,7 @@ public class SkinItemGroup : MonoBehaviour
             curItemId++;
         }
         //获取当前的item
-        SkinItem item = notUnlockList[tempId].GetComponent<SkinItem>();
+        SkinItem item = notUnlockList[curItemId - 1].GetComponent<SkinItem>();
         //解锁当前的Item
         SkinMgr.Instance.AddSkin(item.indexID, itemSkinType);
         item.RandomSelect();

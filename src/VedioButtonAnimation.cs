@@ -11,6 +11,7 @@ public class VedioButtonAnimation : MonoBehaviour {
     private bool isStartTween = false;
     private RectTransform rect;
     private Coroutine _corotine;
+    private Sequence sequence;
 
     private void OnEnable(){
         rect = transform.GetComponent<RectTransform>();
@@ -22,6 +23,7 @@ public class VedioButtonAnimation : MonoBehaviour {
     private void OnDisable(){
         if(_corotine != null){
             StopCoroutine(_corotine);
+            sequence.Kill();
         }
     }
 
@@ -39,7 +41,7 @@ public class VedioButtonAnimation : MonoBehaviour {
     /// to 1 over 0.2s, then a 1.5s pause. That returns 3.0s to the loop.
     /// </summary>
     private float VedioButtonDoTween(){
-        Sequence sequence = DOTween.Sequence();
+        sequence = DOTween.Sequence();
         Tweener tweenPause = rect.DOScale(1f,0.5f);
         sequence.Append(tweenPause);
         Tweener tween1 = rect.DOScale(1.3f, 0.2f);

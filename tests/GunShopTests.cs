@@ -45,7 +45,7 @@ public class GunShopTests : GameTest
     public void AnUnlockedGunIsBoughtAndLevelledWithGold()
     {
         GameMgr.Instance.HeightestLevel = 2;
-        CurrencyMgr.Instance.AddCurrency(CurrencyType.Gold, 1000);
+        CurrencyMgr.Instance.AddCurrency(CurrencyType.Gold, 400);
         Run("show Canvas/GunDlg", "wait 0.1");
         Assert.True(Gun(0, 1).Find("New").gameObject.activeSelf);
         Gun(0, 1).SendMessage("Btn_OnSelectClick");
@@ -53,6 +53,10 @@ public class GunShopTests : GameTest
         Assert.True(Find(Panel + "BuyBtn").activeSelf);
         Assert.Equal("500", Text(Panel + "BuyBtn/Price"));
 
+        Run("click Canvas/GunDlg/GunPanel Btn_OnBuyClick");
+        Assert.Equal("金币不足", Text("Canvas/HintText"));
+        Assert.False(SkinMgr.Instance.JudgeSkinSwitch(2, SkinBaseItem.SkinType.Gun));
+        CurrencyMgr.Instance.AddCurrency(CurrencyType.Gold, 600);
         Run("click Canvas/GunDlg/GunPanel Btn_OnBuyClick");
         Assert.Equal(500, CurrencyMgr.Instance.GetGold);
         Assert.True(SkinMgr.Instance.JudgeSkinSwitch(2, SkinBaseItem.SkinType.Gun));

@@ -80,6 +80,8 @@ public class ToolsTests : GameTest
         Assert.Equal(1.3f, button.localScale.x, 2);
 
         Run("hide Canvas/SignInDlg/Panel/DoubleBtn", "wait 4");
+        Assert.Equal(1.3f, button.localScale.x, 2);
+        Run("show Canvas/SignInDlg/Panel/DoubleBtn", "wait 0.5");
         Assert.Equal(1f, button.localScale.x, 2);
     }
 }

@@ -25,7 +25,7 @@ namespace DG.Tweening
 
         public abstract float Duration(bool includeLoops = true);
 
-        internal void Kill()
+        public void Kill()
         {
             if (killed) return;
             killed = true;
