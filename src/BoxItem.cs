@@ -76,7 +76,7 @@ public class BoxItem : MonoBehaviour {
         // isEnter latches on the first paid click so each box opens only once. It is never reset here,
         // because BoxGroup rebuilds the boxes instead.
         if (isEnter) return;
-        CurrencyMgr.Instance.PayCurrency (CurrencyType.Key, 1, mv);
+        CurrencyMgr.Instance.PayCurrency (CurrencyType.Key, 1, OnOpenBoxPayResult);
 
     }
 
@@ -172,7 +172,7 @@ public class BoxItem : MonoBehaviour {
     /// On success this opens the box by the same path as a click. On failure it only shows the
     /// not-enough-keys hint.
     /// </summary>
-    private void mv (bool isSuccess) {
+    private void OnOpenBoxPayResult (bool isSuccess) {
         if (isSuccess) {
             SoundSys.Instance.PlaySoundByType (SoundType.Button, 1);
             isEnter = true;

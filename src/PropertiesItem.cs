@@ -81,10 +81,10 @@ public class PropertiesItem : MonoBehaviour {
     }
 
     /// <summary>
-    /// Pays the price in gold; po levels up on success or shows the not-enough-coins hint.
+    /// Pays the price in gold; OnLevelUpPayResult levels up on success or shows the not-enough-coins hint.
     /// </summary>
     public void LevelUpClick() {
-        CurrencyMgr.Instance.PayCurrency(CurrencyType.Gold, price, po);
+        CurrencyMgr.Instance.PayCurrency(CurrencyType.Gold, price, OnLevelUpPayResult);
     }
 
     // Update is called once per frame
@@ -96,7 +96,7 @@ public class PropertiesItem : MonoBehaviour {
     /// Takes a success flag and only levels up on true; on false it shows a not-enough-coins hint
     /// instead.
     /// </summary>
-    private void po(bool isSuccess) {
+    private void OnLevelUpPayResult(bool isSuccess) {
         if (isSuccess) {
             SoundSys.Instance.PlaySoundByType(SoundType.Button);
             switch (this.type) {

@@ -122,12 +122,12 @@ public class ScrollGroup : MonoBehaviour, IBeginDragHandler, IEndDragHandler, IP
         int pageIndex = 0;
         // Picks the stop nearest the pushed position; the first stop wins ties. posList must hold
         // at least one stop or this index throws.
-        float tmp = Mathf.Abs( posList[pageIndex] - pos);
+        float minDistance = Mathf.Abs( posList[pageIndex] - pos);
         for (int i = 0; i < posList.Count; i++) {
-            float tmp1 = Mathf.Abs(posList[i] - pos);
-            if (tmp1 < tmp) {
+            float distance = Mathf.Abs(posList[i] - pos);
+            if (distance < minDistance) {
                 pageIndex = i;
-                tmp = tmp1;
+                minDistance = distance;
             }
         }
 

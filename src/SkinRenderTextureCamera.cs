@@ -15,12 +15,11 @@ public class SkinRenderTextureCamera : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        scrollRect.onValueChanged.AddListener(delegate (Vector2 arg0)
+        scrollRect.onValueChanged.AddListener(delegate (Vector2 normalizedPosition)
         {
-            float x = arg0.y;
             // At the top, y is 1 and the offset 0; at the bottom, y is 0 and the offset -3 with
             // the default.
-            float offY = (x - 1) * CAMERA_MAX_OFF;
+            float offY = (normalizedPosition.y - 1) * CAMERA_MAX_OFF;
             camera.transform.localPosition = new Vector3(0, offY, transform.localPosition.z);
 
         });
