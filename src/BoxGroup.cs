@@ -49,7 +49,7 @@ public class BoxGroup : MonoBehaviour {
         int heightestIndex = Random.Range (0, 9);
         SetAwardType (ref indexId);
         for (int i = 0; i < 9; i++) {
-            GameObject tempItem = Instantiate (itemGo, transform); ;
+            GameObject tempItem = Instantiate (itemGo, transform);
             tempItem.transform.localScale = Vector3.one;
             tempItem.transform.localEulerAngles = Vector3.zero;
             BoxItem itemCtr = tempItem.GetComponent<BoxItem>();

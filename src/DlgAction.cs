@@ -13,12 +13,9 @@ public class DlgAction : MonoBehaviour {
 
         Sequence sequence = DOTween.Sequence ();
         target.localScale = new Vector3 (0.2f, 0.2f, 0.2f);
-        Tweener tween1 = target.DOScale (new Vector3 (1.2f, 1.2f, 1.2f), 0.2f).SetEase (Ease.Unset);
-        sequence.Append (tween1);
-        Tweener tween4 = target.DOScale (new Vector3 (0.9f, 0.9f, 0.9f), 0.1f);
-        sequence.Append (tween4);
-        Tweener tween5 = target.DOScale (new Vector3 (1f, 1f, 1f), 0.05f);
-        sequence.Append (tween5);
+        sequence.Append (target.DOScale (new Vector3 (1.2f, 1.2f, 1.2f), 0.2f).SetEase (Ease.Unset));
+        sequence.Append (target.DOScale (new Vector3 (0.9f, 0.9f, 0.9f), 0.1f));
+        sequence.Append (target.DOScale (new Vector3 (1f, 1f, 1f), 0.05f));
     }
 
     /// <summary>
@@ -28,10 +25,8 @@ public class DlgAction : MonoBehaviour {
 
         Sequence sequence = DOTween.Sequence ();
         target.localScale = new Vector3 (1f, 1f, 1f);
-        Tweener tween2 = target.DOScale (new Vector3 (1.2f, 1.2f, 1.2f), 0.1f);
-        sequence.Append (tween2);
-        Tweener tween1 = target.DOScale (new Vector3 (0f, 0f, 0f), 0.1f);
-        sequence.Append (tween1);
+        sequence.Append (target.DOScale (new Vector3 (1.2f, 1.2f, 1.2f), 0.1f));
+        sequence.Append (target.DOScale (new Vector3 (0f, 0f, 0f), 0.1f));
         sequence.AppendCallback (delegate {
             transform.gameObject.SetActive (false);
         });

@@ -35,8 +35,7 @@ public class PropsSpawner : MonoBehaviour
 
         // Throws if SceneGen's dictionary has no prefab for this type.
         GameObject prefabs = SceneGen.Instance.dicProp[type];
-        GameObject obj = Instantiate(prefabs) as GameObject;
-        obj.transform.position = obj.transform.position;
+        GameObject obj = Instantiate(prefabs);
         obj.transform.SetParent(transform);
         obj.transform.localPosition = Vector3.zero;
     }

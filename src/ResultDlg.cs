@@ -273,9 +273,6 @@ public class ResultDlg : MonoBehaviour
         // Waits one frame so the enabled tween starts before the effect position is read.
         yield return null;
         UIAnimPool.Instance.ResultCreateGoldEffect(WorldToScreen(enemyGoldText.rectTransform));
-        int goldNumber_1 = awardGoldNumber;
-        int goldNumber_2 = enemyNumber;
-        int goldNumber_total = goldNumber_1 + goldNumber_2;
         float curTime = 0;
         float totalTime = 1;
         while (curTime < totalTime)
@@ -283,12 +280,12 @@ public class ResultDlg : MonoBehaviour
             curTime += Time.deltaTime;
             // Clamped so the last frame lands exactly on the totals instead of overshooting.
             curTime = Mathf.Min(curTime, totalTime);
-            awardGoldText.text = "+ " + (goldNumber_1 + (int)(goldNumber_2 * (curTime / totalTime)));
-            enemyGoldText.text = "+ " + (int)(goldNumber_2 * (1 - curTime / totalTime));
+            awardGoldText.text = "+ " + (awardGoldNumber + (int)(enemyNumber * (curTime / totalTime)));
+            enemyGoldText.text = "+ " + (int)(enemyNumber * (1 - curTime / totalTime));
             yield return null;
         }
         enemyGoldText.text = "+ " + 0;
-        awardGoldText.text = "+ " + goldNumber_total;
+        awardGoldText.text = "+ " + (awardGoldNumber + enemyNumber);
         goldTween.enabled = false;
         Sequence sequence = DOTween.Sequence();
         sequence.Append(enemyGoldText.transform.parent.DOScale(0, 1)).AppendCallback(() =>

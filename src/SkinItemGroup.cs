@@ -160,10 +160,8 @@ public class SkinItemGroup : MonoBehaviour
 
     public string GetSkinNumberStr()
     {
-        string rs = "1/6";
         // Shows owned/total. For example, 6 items with 2 still locked gives "4/6".
-        rs = (itemList.Count - GetNotUnlockList().Count) + "/" + itemList.Count;
-        return rs;
+        return (itemList.Count - GetNotUnlockList().Count) + "/" + itemList.Count;
     }
 
     #region helpEvent

@@ -36,8 +36,7 @@ public class Spawner : MonoBehaviour
             // added.
             GameObject.Destroy(item.gameObject);
         }
-        GameObject obj = Instantiate(prefab) as GameObject;
-        obj.transform.position = obj.transform.position;
+        GameObject obj = Instantiate(prefab);
         obj.transform.SetParent(transform);
         obj.transform.localPosition = Vector3.zero;
         if (isSpringUp)

@@ -42,30 +42,18 @@ public class VedioButtonAnimation : MonoBehaviour {
     /// </summary>
     private float VedioButtonDoTween(){
         sequence = DOTween.Sequence();
-        Tweener tweenPause = rect.DOScale(1f,0.5f);
-        sequence.Append(tweenPause);
-        Tweener tween1 = rect.DOScale(1.3f, 0.2f);
-        sequence.Append(tween1);
+        sequence.Append(rect.DOScale(1f,0.5f));
+        sequence.Append(rect.DOScale(1.3f, 0.2f));
         float rotatePower = 5f;
-        Tweener tweenRotate1 = rect.DORotate(Vector3.forward * rotatePower,0.05f,RotateMode.Fast);
-        sequence.Append(tweenRotate1);
-        Tweener tweenRotate2 = rect.DORotate(Vector3.back * rotatePower,0.1f,RotateMode.Fast);
-        sequence.Append(tweenRotate2);
-        Tweener tweenRotate3 = rect.DORotate(Vector3.forward * rotatePower,0.1f,RotateMode.Fast);
-        sequence.Append(tweenRotate3);
-        Tweener tweenRotate4 = rect.DORotate(Vector3.back * rotatePower,0.1f,RotateMode.Fast);
-        sequence.Append(tweenRotate4);
-        Tweener tweenRotate5 = rect.DORotate(Vector3.forward * rotatePower,0.1f,RotateMode.Fast);
-        sequence.Append(tweenRotate5);
-        Tweener tweenRotate6 = rect.DORotate(Vector3.back * rotatePower,0.1f,RotateMode.Fast);
-        sequence.Append(tweenRotate6);
-        // Vector3.zero times any power is still zero, so this step returns the button to upright.
-        Tweener tweenRotate7 = rect.DORotate(Vector3.zero * rotatePower,0.05f,RotateMode.Fast);
-        sequence.Append(tweenRotate7);
-        Tweener tween2 = rect.DOScale(1f, 0.2f);
-        sequence.Append(tween2);
-        Tweener tween3 = transform.DOScale(1f, 1.5f);
-        sequence.Append(tween3);
+        sequence.Append(rect.DORotate(Vector3.forward * rotatePower,0.05f,RotateMode.Fast));
+        sequence.Append(rect.DORotate(Vector3.back * rotatePower,0.1f,RotateMode.Fast));
+        sequence.Append(rect.DORotate(Vector3.forward * rotatePower,0.1f,RotateMode.Fast));
+        sequence.Append(rect.DORotate(Vector3.back * rotatePower,0.1f,RotateMode.Fast));
+        sequence.Append(rect.DORotate(Vector3.forward * rotatePower,0.1f,RotateMode.Fast));
+        sequence.Append(rect.DORotate(Vector3.back * rotatePower,0.1f,RotateMode.Fast));
+        sequence.Append(rect.DORotate(Vector3.zero,0.05f,RotateMode.Fast));
+        sequence.Append(rect.DOScale(1f, 0.2f));
+        sequence.Append(transform.DOScale(1f, 1.5f));
         return sequence.Duration(true);
     }
 }
