@@ -56,7 +56,7 @@ public class BossAwardDlg : MonoBehaviour {
         Time.timeScale = 1;
         if (!_isSuccess) return;
         // 激活任务系统
-        TaskMgr.Instance.UpdateTask (2, 1);
+        TaskMgr.Instance.UpdateTask (TaskMgr.VedioTaskId, 1);
         // 激活试用套装的功能
         SkinMgr.Instance.OnTrailBossSuit (dataId);
         SkinSys.Instance.SetSinComponent (SkinBaseItem.SkinType.PlayBody);

@@ -76,7 +76,7 @@ public class BoxDlg : MonoBehaviour {
         Time.timeScale = 1;
         if (!_isSuccess) return;
         // 激活任务系统
-        TaskMgr.Instance.UpdateTask (2, 1);
+        TaskMgr.Instance.UpdateTask (TaskMgr.VedioTaskId, 1);
         // 获取钥匙
         CurrencyMgr.Instance.AddCurrency (CurrencyType.Key, 3);
         // 刷新

@@ -225,7 +225,7 @@ public class ResultDlg : MonoBehaviour
         Time.timeScale = 1;
         if (!_isSuccess)
             return;
-        TaskMgr.Instance.UpdateTask(2, 1);
+        TaskMgr.Instance.UpdateTask(TaskMgr.VedioTaskId, 1);
         SoundSys.Instance.PlaySoundByType(SoundType.Button, 1, 1, 0);
         CurrencyMgr.Instance.AddCurrency(CurrencyType.Gold, awardGoldNumber + enemyNumber);
         awardGoldText.text = "+ " + (awardGoldNumber + enemyNumber) * 2;

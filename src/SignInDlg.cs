@@ -59,7 +59,7 @@ public class SignInDlg : MonoBehaviour {
         if (_isSuccess == false) {
             return;
         }
-         TaskMgr.Instance.UpdateTask(2);
+         TaskMgr.Instance.UpdateTask(TaskMgr.VedioTaskId);
         this.GetAward(2);
     }
 

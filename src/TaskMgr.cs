@@ -25,7 +25,7 @@ public class TaskMgr
     private readonly string Key_LevelHint = "Key_LevelHint";
     private readonly string Key_SignInNumber = "Key_SignInNumber";
     private readonly string Key_SignInDate = "Key_SignInDate";
-    private const int VedioTaskId = 2;
+    public const int VedioTaskId = 2;
 
     public void UpdateTask(int id, int number = 1)
     {

@@ -118,7 +118,7 @@ public class UnlockBtn : MonoBehaviour
             return;
         }
 
-        TaskMgr.Instance.UpdateTask(2, 1);
+        TaskMgr.Instance.UpdateTask(TaskMgr.VedioTaskId, 1);
         //视频成功后直接随机
         itemGroup.RandomBuySkin(0);
         ButtonInit();

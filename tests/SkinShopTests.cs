@@ -108,7 +108,7 @@ public class SkinShopTests : GameTest
     [Fact]
     public void ABossBodyShowsVideosAgainstItsPayOnceItsLevelIsPassedAndIsOwnedAtThePay()
     {
-        TaskMgr.Instance.UpdateTask(2, 2);
+        TaskMgr.Instance.UpdateTask(TaskMgr.VedioTaskId, 2);
         Open(0);
         Transform boss = Group(3).GetChild(0);
         Assert.False(boss.Find("BossSign").gameObject.activeSelf);
@@ -119,7 +119,7 @@ public class SkinShopTests : GameTest
         Run("hide Canvas/SkinDlg", "show Canvas/SkinDlg");
         Assert.True(boss.Find("BossSign").gameObject.activeSelf);
         Assert.Equal("2/3", boss.Find("BossSign/Text").GetComponent<Text>().text);
-        TaskMgr.Instance.UpdateTask(2);
+        TaskMgr.Instance.UpdateTask(TaskMgr.VedioTaskId);
         Run("hide Canvas/SkinDlg", "show Canvas/SkinDlg");
         Assert.False(boss.Find("BossSign").gameObject.activeSelf);
         Assert.True(SkinMgr.Instance.JudgeSkinSwitch(6, SkinBaseItem.SkinType.PlayBody));
