@@ -81,7 +81,8 @@ public class PropertiesItem : MonoBehaviour {
     }
 
     /// <summary>
-    /// Pays the price in gold; OnLevelUpPayResult levels up on success or shows the not-enough-coins hint.
+    /// Pays the price in gold; OnLevelUpPayResult levels up on success or shows the
+    /// not-enough-coins hint.
     /// </summary>
     public void LevelUpClick() {
         CurrencyMgr.Instance.PayCurrency(CurrencyType.Gold, price, OnLevelUpPayResult);
